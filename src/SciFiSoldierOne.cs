@@ -1,0 +1,158 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Control the soldier who has a gun
+/// </summary>
+public class SciFiSoldierOne : MonoBehaviour {
+
+    /// <summary>
+    /// Assault-gun soldier that fires a homing bullet prefab and shows a brief muzzle flash.
+    /// </summary>
+    private Transform player;
+
+    private Vector3 velocity = Vector3.zero;
+
+    private Animator animator;
+    private CharacterController cc;
+
+    // Soldier attacks player if player's distance from the Soldier is less than this variable
+    public float attackDistance = 3f;
+    // Speed of the character
+    public float speed = 2.0f;
+    // Time interval attacking the player
+    public float attackTime = 2.0f;
+
+    // Time variable for attacking
+    private float attackTimer;
+    // Fire rate of the gun
+    private float fireRate;
+
+    // Get the Player Object
+    private MSPFps mspf;
+    // The forward component is the prefab; make it when enemy attack the player
+    public GameObject bullet;
+    // make the Y position of player attacking lower for easily bullet to attack the player
+    private Vector3 childPosition;
+    // References for hit enemy
+    private SciFiSoldierATKAndDamage sciFiSoldierATKAndDamage;
+
+    // Sound clips for SciFiSoldier
+    public AudioClip hitPlayerClip;
+
+    // Reference for the children in SciFiSoldier's hierachy
+    private Transform muzzle;
+    // Check if the weapon shoots the bullet
+    private MeshRenderer muzzleMeshRenderer;
+
+    // Use this for initialization
+    void Start () {
+        player = GameObject.FindGameObjectWithTag(Tags.player).transform;
+        cc = GetComponent<CharacterController>();
+        animator = GetComponent<Animator>();
+        attackTimer = attackTime;
+        sciFiSoldierATKAndDamage = GetComponent<SciFiSoldierATKAndDamage>();
+        mspf = GameObject.Find("Player").GetComponent<MSPFps>();
+
+        // Get the Soldier's muzzle animation
+        // Path should also be changed if you change the Soldier hierachy design
+        muzzle = transform.FindChild("AssaultGun/muzzle");
+        // Requires a MeshRenderer on "AssaultGun/muzzle"; the flash starts hidden.
+        muzzleMeshRenderer = muzzle.GetComponent<MeshRenderer>();
+        muzzleMeshRenderer.enabled = false;
+    }
+	
+	// Update is called once per frame
+	void Update () {
+		if (!cc.isGrounded)
+        {
+            cc.Move(velocity * Time.deltaTime);
+            // Gravity here is 1 unit per second squared, far weaker than physics gravity.
+            velocity.y -= Time.deltaTime * 1f;
+        }
+        // if the enemy is grounded
+        if (cc.isGrounded) {
+            // Make the enemy look at the player
+            Vector3 pos = player.transform.position;
+            // childPosition is never set, so the look target sits at y = 0.
+            pos.y = childPosition.y;
+            transform.LookAt(pos);
+            // Get the distance from the player to this enemy
+            float dist = Vector3.Distance(pos, transform.position);
+            // If the distance is less than attacking distance, the enemy attacks the player
+            if (dist <= attackDistance)
+            {
+                // Attack to Player
+                attackTimer += Time.deltaTime;  // count the time by frames
+                // If time goes over attack time count
+                if (attackTimer > attackTime) {
+                    // The animation and the 1 damage below occur even when hp is 0; only the shot
+                    // needs hp above 0.
+                    animator.SetTrigger("Attack1");
+
+                    if (sciFiSoldierATKAndDamage.hp > 0)
+                    {
+                        AudioSource.PlayClipAtPoint(hitPlayerClip, transform.position, 1.0F);
+                        // The bullet spawns at "AssaultGun/bulletSpawn" with its rotation and is
+                        // aimed at the object named "Player".
+                        GameObject b = (GameObject)Instantiate(bullet, transform.Find("AssaultGun/bulletSpawn").transform.position, transform.Find("AssaultGun/bulletSpawn").transform.rotation);
+                        b.GetComponent<Bullet>().SetTarget(GameObject.Find("Player"));
+                        // The child object will render and hide according to the animation clips
+                        muzzle.renderer.enabled = true;
+                        muzzle.transform.LookAt(pos);
+                        StartCoroutine("WaitSomeTime");
+                    }
+                    // Damage is applied directly, so the bullet is visual only for this hit.
+                    mspf.Hit(1);
+                    attackTimer = 0f;
+                }
+                else
+                {
+                    // The enemy is stopped by attacking
+                    animator.SetBool("Walk", false);
+                }
+                // Unreachable while attackTime is below 10, since the timer resets on each attack.
+                var cycleTime = 10.0f; // Set attack interval time with the player in assault gun
+
+                // If the Enemy's attack interval time is greater than set time, the enemy attacks the Player and set to zero
+                if (attackTimer > cycleTime)
+                {
+                    AudioSource.PlayClipAtPoint(hitPlayerClip, transform.position, 1.0F);
+                    attackTimer = 0f;
+                }
+            }
+            // If the distance is less than 20, the enemy is chasing the player
+            else if (dist <= 20) {
+                
+                // Set to attackTime so an attack follows the first frame in range.
+                attackTimer = attackTime;
+                // Only the enemy animation is not on Idle or Attack, the enemy starts to move
+                if (animator.GetCurrentAnimatorStateInfo(0).IsName("BossRun01"))
+                {
+                    // SimpleMove applies gravity itself and uses speed per second.
+                    cc.SimpleMove(transform.forward * speed);
+                }
+                animator.SetBool("Walk", true);
+            }
+            // Else stop chasing the player
+            else {
+                
+                attackTimer = attackTime;
+                // If animation is Idle, the characeter is not moving
+                if (animator.GetCurrentAnimatorStateInfo(0).IsName("BossStand01"))
+                {
+                    animator.SetBool("Idle", true);
+                }    
+            }
+		}
+	}
+
+    /* Hide the muzzle flash shortly after the bullet is fired */
+    private IEnumerator WaitSomeTime()
+    {
+        // 0.025 s is about one or two frames at common frame rates.
+        yield return new WaitForSeconds(0.025f);
+        muzzle.renderer.enabled = false;
+    }
+}
