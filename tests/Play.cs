@@ -50,13 +50,13 @@ static class Play
         return Object.FindObjectsOfType<ATKAndDamage>().Where(s => s.hp > 0).ToArray();
     }
 
-    // Shoots the living soldiers every 0.2 s until none is left.
+    // Shoots the living soldiers every 0.2 s; returns on the frame the last one falls.
     public static void KillSoldiers()
     {
-        while (Soldiers().Length > 0)
+        for (int frame = 0; Soldiers().Length > 0; frame++)
         {
-            foreach (ATKAndDamage soldier in Soldiers()) Scenes.Shoot(soldier.transform.position);
-            Seconds(0.2f);
+            if (frame % 12 == 0) foreach (ATKAndDamage soldier in Soldiers()) Scenes.Shoot(soldier.transform.position);
+            Application.Frame();
         }
     }
 }
