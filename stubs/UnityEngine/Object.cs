@@ -110,7 +110,7 @@ namespace UnityEngine
             ((GameObject)target).transform.root.gameObject.keep = true;
         }
 
-        // The enabled and disabled scripts of this type on the scene's active objects.
+        // The components of this type, enabled or not, on the scene's objects.
         public static T[] FindObjectsOfType<T>() where T : Component
         {
             return GameObject.Scene().SelectMany(g => g.components.OfType<T>()).ToArray();
@@ -122,7 +122,7 @@ namespace UnityEngine
         internal static List<GameObject> all = new List<GameObject>();
         internal List<Component> components = new List<Component>();
         // asset: a prefab or Resources asset, outside the scene; keep: survives scene loads.
-        internal bool asset, keep, destroyed, active = true;
+        internal bool asset, keep, destroyed;
 
         public string tag = "Untagged";
         public Transform transform;
@@ -156,21 +156,10 @@ namespace UnityEngine
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
 
-        public bool activeSelf { get { return active; } }
-        public void SetActive(bool value)
-        {
-            active = value;
-        }
-
-        public bool activeInHierarchy
-        {
-            get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
-        }
-
         // The live objects of the loaded scene, those kept from earlier scenes and clones; not assets.
         internal static List<GameObject> Scene()
         {
-            return all.Where(g => g.activeInHierarchy && !g.transform.root.gameObject.asset).ToList();
+            return all.Where(g => !g.transform.root.gameObject.asset).ToList();
         }
 
         public static GameObject Find(string name)
