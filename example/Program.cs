@@ -22,14 +22,14 @@ public static class Program
                 Play(step == "fight");
                 continue;
             }
-            GameObject button = GameObject.Find(step);
-            if (button == null || button.GetComponent<Button>() == null)
+            Button button = GameObject.Find(step)?.GetComponent<Button>();
+            if (button == null)
             {
                 Console.Error.WriteLine("no button '" + step + "' in " + Application.loadedLevelName);
                 return 1;
             }
             Console.WriteLine("click: " + step);
-            button.GetComponent<Button>().onClick.Invoke();
+            button.onClick.Invoke();
             Run(Second);
         }
         return 0;
@@ -58,8 +58,9 @@ public static class Program
             Application.Frame();
             GameObject wall = GameObject.Find("Wall");
             string text = wall == null ? "" : wall.GetComponent<GameManager>().enemyNum.text;
-            if (text != "" && text != counter) Console.WriteLine("enemies: " + text);
-            if (text != "") counter = text;
+            if (text == "" || text == counter) continue;
+            counter = text;
+            Console.WriteLine("enemies: " + text);
         }
     }
 }

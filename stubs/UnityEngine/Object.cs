@@ -157,9 +157,9 @@ namespace UnityEngine
         public Animation animation { get { return GetComponent<Animation>(); } }
 
         // The live objects of the loaded scene, those kept from earlier scenes and clones; not assets.
-        internal static List<GameObject> Scene()
+        internal static IEnumerable<GameObject> Scene()
         {
-            return all.Where(g => !g.transform.root.gameObject.asset).ToList();
+            return all.Where(g => !g.transform.root.gameObject.asset);
         }
 
         public static GameObject Find(string name)
