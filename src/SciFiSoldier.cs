@@ -78,18 +78,16 @@ public class SciFiSoldier : MonoBehaviour {
                 attackTimer += Time.deltaTime;  // count the time by frames
                 // If time goes over attack time count
                 if (attackTimer > attackTime) {
-                    // The attack animation and player damage happen even at zero hp; only the shot
-                    // sequence is gated on hp.
-                    animator.SetTrigger("Attack1");
-
+                    // A dead soldier (hp at zero) neither attacks nor deals damage.
                     if (sciFiSoldierATKAndDamage.hp > 0)
                     {
+                        animator.SetTrigger("Attack1");
                         // Started by name, so renaming WaitSomeTime silently stops the shot.
                         StartCoroutine("WaitSomeTime");
+                        // Each attack deals 1 damage at once, independent of whether the spawned
+                        // projectile lands.
+                        mspf.Hit(1);
                     }
-                    // Each attack deals 1 damage at once, independent of whether the spawned
-                    // projectile lands.
-                    mspf.Hit(1);
                     attackTimer = 0f;
                 }
                 else

@@ -87,12 +87,10 @@ public class SciFiSoldierOne : MonoBehaviour {
                 attackTimer += Time.deltaTime;  // count the time by frames
                 // If time goes over attack time count
                 if (attackTimer > attackTime) {
-                    // The animation and the 1 damage below occur even when hp is 0; only the shot
-                    // needs hp above 0.
-                    animator.SetTrigger("Attack1");
-
+                    // A dead soldier (hp at zero) neither attacks, shoots nor deals damage.
                     if (sciFiSoldierATKAndDamage.hp > 0)
                     {
+                        animator.SetTrigger("Attack1");
                         AudioSource.PlayClipAtPoint(hitPlayerClip, transform.position, 1.0F);
                         // The bullet spawns at "AssaultGun/bulletSpawn" with its rotation and is
                         // aimed at the object named "Player".
@@ -102,9 +100,9 @@ public class SciFiSoldierOne : MonoBehaviour {
                         muzzle.renderer.enabled = true;
                         muzzle.transform.LookAt(pos);
                         StartCoroutine("WaitSomeTime");
+                        // Damage is applied directly, so the bullet is visual only for this hit.
+                        mspf.Hit(1);
                     }
-                    // Damage is applied directly, so the bullet is visual only for this hit.
-                    mspf.Hit(1);
                     attackTimer = 0f;
                 }
                 else

@@ -88,11 +88,10 @@ public class SciFiSoldierTwo : MonoBehaviour {
                 attackTimer += Time.deltaTime;  // count the time by frames
                 // If time goes over attack time count
                 if (attackTimer > attackTime) {
-                    animator.SetTrigger("Attack2");
-
-                    // Only the shot depends on hp; the animation and damage below do not.
+                    // A dead soldier (hp at zero) neither attacks, shoots nor deals damage.
                     if (sciFiSoldierATKAndDamage.hp > 0)
                     {
+                        animator.SetTrigger("Attack2");
                         AudioSource.PlayClipAtPoint(hitPlayerClip, transform.position, 1.0F);
                         GameObject b = (GameObject)Instantiate(bullet, transform.Find("AssaultGun/bulletSpawn").transform.position, transform.Find("AssaultGun/bulletSpawn").transform.rotation);
                         b.GetComponent<Bullet>().SetTarget(GameObject.Find("Player"));
@@ -100,9 +99,9 @@ public class SciFiSoldierTwo : MonoBehaviour {
                         muzzle.renderer.enabled = true;
                         muzzle.transform.LookAt(pos);
                         StartCoroutine("WaitSomeTime");
+                        // 1 damage per attack regardless of the bullet.
+                        mspf.Hit(1);
                     }
-                    // 1 damage per attack regardless of the bullet.
-                    mspf.Hit(1);
                     attackTimer = 0f;
                 }
                 else

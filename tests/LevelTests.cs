@@ -102,6 +102,11 @@ public class LevelTests
         Assert.NotNull(GameObject.Find("Semicircle01(Clone)"));
         Play.Seconds(1.5f);
         Assert.Equal(health - 6, Play.Player.Health);
+
+        // Fallen soldiers still in range until they are removed do not hurt the player.
+        Play.KillSoldiers();
+        Play.Seconds(2.4f);
+        Assert.Equal(health - 6, Play.Player.Health);
     }
 }
 
