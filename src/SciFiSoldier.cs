@@ -65,8 +65,9 @@ public class SciFiSoldier : MonoBehaviour {
         if (cc.isGrounded) {
             // Make the enemy look at the player
             Vector3 pos = player.transform.position;
-            // childPosition is never assigned here, so it stays zero and the target height is
-            // always y = 0.
+            // The target stands at the enemy's own height, so it turns and measures the distance
+            // level with the ground it stands on.
+            childPosition = transform.position;
             pos.y = childPosition.y;
             transform.LookAt(pos);
             // Get the distance from the player to this enemy

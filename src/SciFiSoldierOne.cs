@@ -75,7 +75,8 @@ public class SciFiSoldierOne : MonoBehaviour {
         if (cc.isGrounded) {
             // Make the enemy look at the player
             Vector3 pos = player.transform.position;
-            // childPosition is never set, so the look target sits at y = 0.
+            // The look target sits at the enemy's own height.
+            childPosition = transform.position;
             pos.y = childPosition.y;
             transform.LookAt(pos);
             // Get the distance from the player to this enemy

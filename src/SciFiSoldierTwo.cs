@@ -76,7 +76,8 @@ public class SciFiSoldierTwo : MonoBehaviour {
         if (cc.isGrounded) {
             // Make the enemy look at the player
             Vector3 pos = player.transform.position;
-            // childPosition stays zero, so aiming and distance use y = 0.
+            // Aiming and distance use the enemy's own height.
+            childPosition = transform.position;
             pos.y = childPosition.y;
             transform.LookAt(pos);
             // Get the distance from the player to this enemy

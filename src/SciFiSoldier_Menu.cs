@@ -18,7 +18,8 @@ public class SciFiSoldier_Menu : MonoBehaviour {
     void Update()
     {
         Vector3 pos = player.transform.position;
-        // childPosition is never set, so it faces a point at y = 0.
+        // It faces a point at its own height.
+        childPosition = transform.position;
         pos.y = childPosition.y;
         transform.LookAt(pos);
     }

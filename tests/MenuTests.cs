@@ -31,6 +31,10 @@ public class MenuTests
         Vector3 player = GameObject.FindGameObjectWithTag(Tags.player).transform.position;
         Vector3 toPlayer = new Vector3(player.x, 0, player.z) - soldier.position;
         Assert.True(Vector3.Distance(soldier.forward, toPlayer.normalized) < 1e-4f);
+        // Standing higher, it still faces the player level, not a point on the ground.
+        soldier.position = new Vector3(2, 3, 0);
+        Application.Frame();
+        Assert.Equal(0, soldier.forward.y, 4);
         Play.Load("Level01");
         Play.Load("Win");
         Assert.Same(music, GameObject.Find("Music"));
