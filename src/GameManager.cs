@@ -105,15 +105,15 @@ public class GameManager : MonoBehaviour
             {
                 Tags.levelNames = "Level4";
             }
+            // The end sound starts once, on the first frame of the loss.
+            if (!isEndSound)
+            {
+                StartCoroutine("WaitForEndSound");
+            }
             isEndSound = true;
              speed += 0.01f;
              endScene.color = new Color(0, 0, 0, speed);
              StartCoroutine("WaiForSometime1");
-        }
-
-        if (isEndSound)
-        {
-            StartCoroutine("WaitForEndSound");
         }
 	}
 
