@@ -120,7 +120,7 @@ public class SpawnManager : MonoBehaviour {
             // never plays it.
             AudioSource.PlayClipAtPoint(victoryClip, transform.position, 1.0F);
         }
-		// Level2 cycles array, array2, array3 for nine waves.
+		// Level2 runs eight waves: array, array2, array3 twice, then array and array3.
 		if (gameManager.levelName == "Level2") {
 			yield return new WaitForSeconds (2f);
 
@@ -207,8 +207,7 @@ public class SpawnManager : MonoBehaviour {
 			}
             AudioSource.PlayClipAtPoint(victoryClip, transform.position, 1.0F);
         }
-		// Level3 and Level4 run the same nine-wave order: array, 3, 3, array, 3, 3, array, 3, and
-		// 3 again.
+		// Level3 and Level4 run the same eight-wave order: array, 3, 3, array, 3, 3, array, 3.
 		if (gameManager.levelName == "Level3") {
 			yield return new WaitForSeconds (2f);
 
