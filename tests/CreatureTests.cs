@@ -1,4 +1,4 @@
-// Issue 5: the zombie, the spider, the cameras, the shadow and timed effects.
+// The zombie, the spider, the cameras, the shadow and timed effects.
 using System;
 using System.Linq;
 using UnityEngine;

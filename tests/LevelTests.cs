@@ -1,4 +1,4 @@
-// Issue 4: waves, the counter and the result, soldiers, their damage and death, and both kinds of bullet.
+// Waves, the counter and the result, soldiers, their damage and death, and both kinds of bullet.
 using System;
 using System.Linq;
 using UnityEngine;

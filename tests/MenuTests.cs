@@ -1,4 +1,4 @@
-// Issue 3: the main menu, level select, and the Win and Lost screens.
+// The main menu, level select, and the Win and Lost screens.
 using System;
 using UnityEngine;
 using Xunit;
