@@ -46,7 +46,7 @@ public class ATKAndDamage : MonoBehaviour
 				GetComponent<CharacterController>().enabled = false;
 				if( gameObject.name == "Sci-fi Soldier_Fire(Clone)" || gameObject.name == "Sci-fi Soldier_Fire01(Clone)")
 				{
-					StartCoroutine("WaitSomeTime2");
+					StartCoroutine("WaitAndPlayDeathEffect");
 				}
 				else 
 				{
@@ -54,21 +54,21 @@ public class ATKAndDamage : MonoBehaviour
 				}
 				SpawnManager._instance.enemyList.Remove(gameObject);
 				GetComponent<CharacterController>().enabled = false;
-				StartCoroutine("WaitSomeTimes");
+				StartCoroutine("WaitAndSpawnAward");
 				// Static kill count read by GameManager for the win check.
 				GameManager.tempNum++;
 			}
 		}
 	}
 	
-	IEnumerator WaitSomeTime2()
+	IEnumerator WaitAndPlayDeathEffect()
 	{
 		yield return new WaitForSeconds (1.0f);
 		AudioSource.PlayClipAtPoint(deathClip, transform.position, 1.0f);
 		Instantiate(Resources.Load("Hit_target"), transform.position , transform.rotation);
 	}
 	
-	IEnumerator WaitSomeTimes()
+	IEnumerator WaitAndSpawnAward()
 	{
 		yield return new WaitForSeconds (0.5f);
 		SpawnAward ();
@@ -79,41 +79,41 @@ public class ATKAndDamage : MonoBehaviour
 	{
 		// Raised 0.3 units above the soldier's position.
 		Vector3 awardPos = new Vector3 (transform.position.x, transform.position.y + 0.3f, transform.position.z);
-		// The int overload excludes the upper bound, so num is 1 and num2 is 0–6. Health drops on
-		// 4 of 7 values and bullets on 3 of 7.
-		int num = Random.Range (1, 2);
-		for (int i = 0; i < num; i++) 
+		// The int overload excludes the upper bound, so awardCount is 1 and awardRoll is 0–6.
+		// Health drops on 4 of 7 values and bullets on 3 of 7.
+		int awardCount = Random.Range (1, 2);
+		for (int i = 0; i < awardCount; i++) 
 		{
-			int num2 = Random.Range(0,7);
-			if(num2 == 0)
+			int awardRoll = Random.Range(0,7);
+			if(awardRoll == 0)
 			{ 
 				Instantiate(Resources.Load("_BulletsUp"), awardPos , Quaternion.identity);
 			}
-			else if(num2 == 1)
+			else if(awardRoll == 1)
 			{
 				Instantiate(Resources.Load("_HealthUp"), awardPos , Quaternion.identity);
 			}
-			else if(num2 == 2)
-			{
-				Instantiate(Resources.Load("_HealthUp"), awardPos , Quaternion.identity);
-			}   
-			else if(num2 == 3)
+			else if(awardRoll == 2)
 			{
 				Instantiate(Resources.Load("_HealthUp"), awardPos , Quaternion.identity);
 			}   
-			else if(num2 == 4)
+			else if(awardRoll == 3)
+			{
+				Instantiate(Resources.Load("_HealthUp"), awardPos , Quaternion.identity);
+			}   
+			else if(awardRoll == 4)
 			{
 				Instantiate(Resources.Load("_BulletsUp"), awardPos , Quaternion.identity);
 			}
-			else if(num2 == 5)
+			else if(awardRoll == 5)
 			{
 				Instantiate(Resources.Load("_BulletsUp"), awardPos , Quaternion.identity);
 			}
-			else if(num2 == 6)
+			else if(awardRoll == 6)
 			{
 				Instantiate(Resources.Load("_HealthUp"), awardPos , Quaternion.identity);
 			}
-			else if(num2 == 7)
+			else if(awardRoll == 7)
 			{
 				Instantiate(Resources.Load("_BulletsUp"), awardPos , Quaternion.identity);
 			}
