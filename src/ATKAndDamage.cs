@@ -56,7 +56,7 @@ public class ATKAndDamage : MonoBehaviour
 				GetComponent<CharacterController>().enabled = false;
 				StartCoroutine("WaitAndSpawnAward");
 				// Static kill count read by GameManager for the win check.
-				GameManager.tempNum++;
+				GameManager.killCount++;
 			}
 		}
 	}

@@ -6,13 +6,13 @@ public class GameManager : MonoBehaviour
     public string levelName;
     public UILabel enemyNum;
     private int enemyNumber;
-    public static int tempNum;
+    public static int killCount;
     private MSPFps mspf;
     private AdMobUIManager adMobUIManager;
     private AudioSource endSound;
     private UISprite endScene;
     private bool isEndSound;
-    float speed;
+    float endSceneAlpha;
 
     void Awake()
     {
@@ -27,7 +27,7 @@ public class GameManager : MonoBehaviour
         adMobUIManager = GameObject.Find("AdMobUIManager").GetComponent<AdMobUIManager>();
         mspf = GameObject.Find("Player").GetComponent<MSPFps>();
         // Static, so it survives scene loads and must be reset for each level.
-        tempNum = 0;
+        killCount = 0;
         // Any other levelName leaves enemyNumber at 0, so the win check passes on the first frame.
         if (levelName == "Level1")
         {
@@ -51,17 +51,17 @@ public class GameManager : MonoBehaviour
         if (levelName == "Level1")
         {
            // Shows remaining | total, e.g. 4 kills in Level1 gives "11 | 15".
-           enemyNum.text = (enemyNumber - tempNum) + " | " + 15;
+           enemyNum.text = (enemyNumber - killCount) + " | " + enemyNumber;
         }
         if (levelName == "Level2")
         {
-            enemyNum.text = (enemyNumber - tempNum) + " | " + 25;
+            enemyNum.text = (enemyNumber - killCount) + " | " + enemyNumber;
         }
         if (levelName == "Level3" || levelName == "Level4")
         {
-            enemyNum.text = (enemyNumber - tempNum) + " | " + 27;
+            enemyNum.text = (enemyNumber - killCount) + " | " + enemyNumber;
         }
-        if (enemyNumber - tempNum <= 0)
+        if (enemyNumber - killCount <= 0)
         {
             if (levelName == "Level1")
             {
@@ -82,9 +82,9 @@ public class GameManager : MonoBehaviour
             }
             // Alpha grows by 0.01 per frame, so the overlay turns opaque after 100 frames, about
             // 1.7 s at 60 fps.
-            speed += 0.01f;
-            endScene.color = new Color(0, 0, 0, speed);
-            StartCoroutine("WaiForSometime");
+            endSceneAlpha += 0.01f;
+            endScene.color = new Color(0, 0, 0, endSceneAlpha);
+            StartCoroutine("WaitAndLoadWin");
         }
         // Health at or below 1 counts as a loss.
         if (mspf.Health <= 1)
@@ -111,20 +111,20 @@ public class GameManager : MonoBehaviour
                 StartCoroutine("WaitForEndSound");
             }
             isEndSound = true;
-             speed += 0.01f;
-             endScene.color = new Color(0, 0, 0, speed);
-             StartCoroutine("WaiForSometime1");
+             endSceneAlpha += 0.01f;
+             endScene.color = new Color(0, 0, 0, endSceneAlpha);
+             StartCoroutine("WaitAndLoadLost");
         }
 	}
 
-    IEnumerator WaiForSometime()
+    IEnumerator WaitAndLoadWin()
     {
         yield return new WaitForSeconds(3);
         // The interstitial is shown 3 s after the condition, just before the result scene loads.
         adMobUIManager.DisplayInterstital();
         Application.LoadLevel("Win");
     }
-    IEnumerator WaiForSometime1()
+    IEnumerator WaitAndLoadLost()
     {
         yield return new WaitForSeconds(3);
         adMobUIManager.DisplayInterstital();

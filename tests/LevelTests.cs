@@ -124,7 +124,7 @@ public class DamageTests
         Play.Seconds(2.1f);
         GameObject fire = GameObject.Find("Sci-fi Soldier_Fire(Clone)"), assault = GameObject.Find("Sci-fi Soldier_Assault(Clone)");
         GameObject[] both = { fire, assault };
-        int kills = GameManager.tempNum;
+        int kills = GameManager.killCount;
         string shown = Play.Output(() => { foreach (GameObject s in both) Scenes.Shoot(s.transform.position); Application.Frame(); });
         Assert.All(both, s => Assert.Equal(70, s.GetComponent<ATKAndDamage>().hp));
         Assert.All(both, s => Assert.True(InState(s, "BossDamage01")));
@@ -143,7 +143,7 @@ public class DamageTests
         Assert.All(both, s => Assert.False(s.GetComponent<CharacterController>().enabled));
         Assert.DoesNotContain(fire, SpawnManager._instance.enemyList);
         Assert.DoesNotContain(assault, SpawnManager._instance.enemyList);
-        Assert.Equal(kills + 2, GameManager.tempNum);
+        Assert.Equal(kills + 2, GameManager.killCount);
         Assert.Equal(1, shown.Split("sound: SoldierDeath").Length - 1);
 
         Play.Seconds(0.45f);
