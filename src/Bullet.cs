@@ -39,10 +39,9 @@ public class Bullet : MonoBehaviour
 		// so the bullet never homes.
 		if (theTarget != null) 
 		{
-			Vector3 tempPos = new Vector3(theTarget.transform.position.x,theTarget.transform.position.y,theTarget.transform.position.z);
 			if(theTarget.tag == "SciFiSoldier")
 			{
-				transform.LookAt(tempPos , transform.up);
+				transform.LookAt(theTarget.transform.position, transform.up);
 			}
 			else 
 			{

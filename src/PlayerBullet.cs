@@ -40,19 +40,19 @@ public class PlayerBullet : MonoBehaviour {
         }
         if (other.tag == "HealthUp")
         {
-            int temp = 0; // temporary variable to get Health
-            // Any level other than Level1 to Level4 leaves temp at 0, so Health is set to 0.
+            int newHealth = 0; // the Health after the pickup
+            // Any level other than Level1 to Level4 leaves newHealth at 0, so Health is set to 0.
             if (gameManager.levelName == "Level1" || gameManager.levelName == "Level2")
             {
-                temp = mspf.Health+20; // Increase 20 health option
+                newHealth = mspf.Health+20; // Increase 20 health option
             }
             else if (gameManager.levelName == "Level3" || gameManager.levelName == "Level4")
             {
-                temp = mspf.Health + 10; // Increase 10 health option in other levels
+                newHealth = mspf.Health + 10; // Increase 10 health option in other levels
             }
 
             // If Player's health point is over the maximum, set it to the maximum value
-            if (temp > mspf.MaxHealth)
+            if (newHealth > mspf.MaxHealth)
             {
                 // Clamp to MaxHealth, e.g. Health 90 with MaxHealth 100 in Level1 gives 110,
                 // stored as 100.
@@ -60,7 +60,7 @@ public class PlayerBullet : MonoBehaviour {
             }
             else
             {
-                mspf.Health = temp; // Add the Health
+                mspf.Health = newHealth; // Add the Health
             }
             mspf.UpdateGUI(MSPFps.GUIComponent.Health);
             Destroy(other.gameObject); // Destroy the HealthUp object
