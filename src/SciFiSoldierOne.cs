@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Control the soldier who has a gun
+/// Control the soldier who has a gun: an assault-gun soldier that fires a bullet prefab aimed at
+/// the player and shows a brief muzzle flash.
 /// </summary>
 public class SciFiSoldierOne : MonoBehaviour {
 
-    /// <summary>
-    /// Assault-gun soldier that fires a homing bullet prefab and shows a brief muzzle flash.
-    /// </summary>
     private Transform player;
 
     private Vector3 velocity = Vector3.zero;

@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Control the shotgun soldier
+/// Control the shotgun soldier; it uses the "Attack2" trigger and the same gun child paths as the
+/// assault soldier.
 /// </summary>
 public class SciFiSoldierTwo : MonoBehaviour {
 
-    /// <summary>
-    /// Shotgun soldier that uses the "Attack2" trigger and the same gun child paths as the assault
-    /// soldier.
-    /// </summary>
     private Transform player;
 
     private Vector3 velocity = Vector3.zero;
