@@ -28,8 +28,6 @@ public class SciFiSoldier : MonoBehaviour {
 
     // Get the Player Object
     private MSPFps mspf;
-    // make the Y position of player attacking lower for easily bullet to attack the player
-    private Vector3 childPosition;
 
     // References for hit enemy
     private SciFiSoldierATKAndDamage sciFiSoldierATKAndDamage;
@@ -67,8 +65,7 @@ public class SciFiSoldier : MonoBehaviour {
             Vector3 pos = player.transform.position;
             // The target stands at the enemy's own height, so it turns and measures the distance
             // level with the ground it stands on.
-            childPosition = transform.position;
-            pos.y = childPosition.y;
+            pos.y = transform.position.y;
             transform.LookAt(pos);
             // Get the distance from the player to this enemy
             float dist = Vector3.Distance(pos, transform.position);

@@ -31,8 +31,6 @@ public class SciFiSoldierTwo : MonoBehaviour {
     private MSPFps mspf;
     // The forward component is the prefab; make it when enemy attack the player
     public GameObject bullet;
-    // make the Y position of player attacking lower for easily bullet to attack the player
-    private Vector3 childPosition;
 
     // References for hit enemy
     private SciFiSoldierATKAndDamage sciFiSoldierATKAndDamage;
@@ -74,8 +72,7 @@ public class SciFiSoldierTwo : MonoBehaviour {
             // Make the enemy look at the player
             Vector3 pos = player.transform.position;
             // Aiming and distance use the enemy's own height.
-            childPosition = transform.position;
-            pos.y = childPosition.y;
+            pos.y = transform.position.y;
             transform.LookAt(pos);
             // Get the distance from the player to this enemy
             float dist = Vector3.Distance(pos, transform.position);

@@ -6,7 +6,6 @@ public class SciFiSoldier_Menu : MonoBehaviour {
 
 
     private Transform player;
-    private Vector3 childPosition;
 
     // Use this for initialization
     void Start()
@@ -19,8 +18,7 @@ public class SciFiSoldier_Menu : MonoBehaviour {
     {
         Vector3 pos = player.transform.position;
         // It faces a point at its own height.
-        childPosition = transform.position;
-        pos.y = childPosition.y;
+        pos.y = transform.position.y;
         transform.LookAt(pos);
     }
 }
