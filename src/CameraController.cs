@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CameraController : MonoBehaviour
 {
-    float numX, numY, numZ, vX, vY, vZ;
+    float vX, vY, vZ;
      bool isMove = true;
 
 	void Start ()
@@ -11,9 +11,6 @@ public class CameraController : MonoBehaviour
         transform.localPosition = new Vector3(-11.95285f, 1f, -7.734857f);
         transform.localEulerAngles = new Vector3(20f, 80, 0f);
         transform.localScale = new Vector3(0.80913f, 0.80913f, 0.80913f);
-        numX = 0;
-        numY = 0;
-        numZ = 0;
         vX = transform.localPosition.x;
         vY = transform.localPosition.y;
         vZ = transform.localPosition.z;
@@ -26,23 +23,23 @@ public class CameraController : MonoBehaviour
         // to 4.21, about 6.5 s. Each axis stops once it leaves its range.
         if (vZ >= -7.734857f && vZ <= -5.7f)
         {
-            numZ = vZ += 1f * Time.deltaTime;
-            transform.localPosition = new Vector3(vX, vY, numZ);
+            vZ += 1f * Time.deltaTime;
+            transform.localPosition = new Vector3(vX, vY, vZ);
         }
         if (vX >= -11.95285f && vX <= 4.21f)
         {
-            numX = vX += 2.5f * Time.deltaTime;
-            transform.localPosition = new Vector3(numX, vY, vZ);
+            vX += 2.5f * Time.deltaTime;
+            transform.localPosition = new Vector3(vX, vY, vZ);
         }
         if (vZ >= -5.749467f && vZ <= -1.336443)
         {
-            numZ = vZ += 1f * Time.deltaTime;
-            transform.localPosition = new Vector3(vX, vY, numZ);
+            vZ += 1f * Time.deltaTime;
+            transform.localPosition = new Vector3(vX, vY, vZ);
         }
         if (vX >= 4.217855 && vX <= 4.21f)
         {
-            numX = vX += 2.5f * Time.deltaTime;
-            transform.localPosition = new Vector3(numX, vY, vZ);
+            vX += 2.5f * Time.deltaTime;
+            transform.localPosition = new Vector3(vX, vY, vZ);
         }
 	}
 }
